@@ -25,7 +25,7 @@ namespace TorraLorServer
 
         private static string Formato(object pValor)
         {
-            if (pValor is Array arreglo && !(pValor is string))
+            if (pValor is Array arreglo)
             {
                 return "[" + string.Join(", ", arreglo.Cast<object>().Select(Formato)) + "]";
             }
