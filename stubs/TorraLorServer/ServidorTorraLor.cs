@@ -49,17 +49,13 @@ namespace TorraLorServer
         public int ProgramLogin(object[] pDataIN, out object[] pDataOUT, out string pStError)
         {
             Imprimir("ProgramLogin", pDataIN);
-            var usuario = Convert.ToString(pDataIN[0]);
-            pDataOUT = null;
-            pStError = null;
-            if (usuario == "")
+            var valor = Responder(pDataIN, "Falta el usuario", out pDataOUT, out pStError);
+            if (valor == 0)
             {
-                pStError = "Falta el usuario";
-                return 1;
+                g_usuario = Convert.ToString(pDataIN[0]);
+                pDataOUT = new object[] { g_usuario };
             }
-            g_usuario = usuario;
-            pDataOUT = new object[] { usuario };
-            return 0;
+            return valor;
         }
 
         public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
