@@ -18,7 +18,7 @@ namespace TorraLorServer
         public static ServiceHost Iniciar(int pPuerto)
         {
             var host = new ServiceHost(typeof(ServidorTorraLor));
-            host.AddServiceEndpoint(typeof(ITorraLorWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + pPuerto + "/ITorraLorWCF");
+            host.AddServiceEndpoint(typeof(ITorraLorWCF), new NetTcpBinding(), "net.tcp://localhost:" + pPuerto + "/ITorraLorWCF");
             host.Open();
             return host;
         }

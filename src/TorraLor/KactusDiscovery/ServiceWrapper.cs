@@ -8,7 +8,7 @@ namespace KactusDiscovery
         public ServiceWrapper(string pStHost, string pStPort)
         {
             var address = new EndpointAddress("net.tcp://" + pStHost + ":" + pStPort + "/" + typeof(T).Name);
-            Channel = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), address).CreateChannel();
+            Channel = new ChannelFactory<T>(new NetTcpBinding(), address).CreateChannel();
         }
     }
 }
