@@ -55,13 +55,13 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 var returnObject = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 return returnObject == null ? DBNull.Value : returnObject;
             }
-            catch (TimeoutException exce)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 var returnObject = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
@@ -105,14 +105,14 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 var returnObject = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamList, ref OwnerData);
                 Params = "";
                 return returnObject;
             }
-            catch (TimeoutException exce)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 var returnObject = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamList, ref OwnerData);
@@ -147,7 +147,7 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_DataRequest(ProviderName, DataList);
@@ -174,7 +174,7 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetProviderNames();
@@ -201,7 +201,7 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetParams(ProviderName, ref OwnerData);
@@ -228,7 +228,7 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
@@ -489,7 +489,7 @@ namespace MelnoTix
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException exc)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 object[] IParams = (object[])pDataIN;
@@ -497,7 +497,7 @@ namespace MelnoTix
                 pDataOUT = oParams;
                 return valor;
             }
-            catch (TimeoutException exce)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object[] IParams = (object[])pDataIN;
