@@ -41,10 +41,6 @@ namespace MelnoTix
 
         public Object AS_ApplyUpdates(String ProviderName, Object Delta, Int32 MaxErrors, out Int32 ErrorCount, ref Object OwnerData)
         {
-
-
-
-
             try
             {
                 var returnObject = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
@@ -87,7 +83,7 @@ namespace MelnoTix
             object[] ParamList;
             if (Params is object[] && !(Params is DBNull))
             {
-                ParamList = ((object[])Params);
+                ParamList = (object[])Params;
             }
             else
             {
@@ -131,7 +127,7 @@ namespace MelnoTix
             object[] DataList;
             if (!(Data is DBNull))
             {
-                DataList = ((object[])Data);
+                DataList = (object[])Data;
             }
             else
             {
@@ -425,8 +421,7 @@ namespace MelnoTix
             try
             {
                 object[] IParams = (object[])pDataIN;
-                var returnObject = com.GenerarRMT(IParams);
-                return returnObject;
+                return com.GenerarRMT(IParams);
             }
             // Checked for at least the FaultException
             catch (FaultException ex)
